@@ -175,6 +175,7 @@ public class SoapBubble : MonoBehaviour {
 		AudioController.PlayMusic ("WashingMusic");
 		waitForUserStart = true;
 		ClickStart.SetActive(true);
+		ScoreLayer.SetActive(false);
 	}
 	
 	private void StartPhysics(){

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public static class TranslateHelper {
+	public static SystemLanguage language { get { return Application.systemLanguage; } }
+}
