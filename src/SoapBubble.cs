@@ -215,12 +215,12 @@ public class SoapBubble : MonoBehaviour {
 	/// <summary>
 	/// Category volume is all or nothing: 100 when on, 0 when off.
 	/// </summary>
-	private void OnOffSound(string volume,bool IsOn){
+	private void OnOffSound(string category,bool IsOn){
 		if(IsOn){
-			AudioController.SetCategoryVolume(volume,100);
+			AudioController.SetCategoryVolume(category,100);
 		}
 		else{
-			AudioController.SetCategoryVolume(volume,0);
+			AudioController.SetCategoryVolume(category,0);
 		}
 	}
 	private void SkipVideo(){
