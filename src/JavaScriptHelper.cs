@@ -23,7 +23,7 @@ public class JavaScriptHelper : MonoBehaviour
 
   public virtual void EnableComponent(string name)
   {
-    UnityEngine.Debug.Log(name);
+    Debug.Log(name);
     gameObject.GetComponent(name).active = true;
   }
 

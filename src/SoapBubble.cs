@@ -50,14 +50,14 @@ public class SoapBubble : MonoBehaviour {
 		OnOffSound("SFX",DataHelper.GetSoundEffect());
 		// First launch hides Skip so the intro must play through once.
 		if(DataHelper.GetFirstPlayed()){
-			btnSkip.gameObject.SetActive(false);
+			btnSkip.SetActive(false);
 			MoviePlayer.Inst.Play("anime.ogg");
 		}
 		if(!DataHelper.GetSkipVideo()){		
 		MoviePlayer.Inst.Play("anime.ogg");			
 		}
 		else{
-			btnSkip.gameObject.SetActive(false);
+			btnSkip.SetActive(false);
 			Restart();
 			
 		}
@@ -98,7 +98,7 @@ public class SoapBubble : MonoBehaviour {
 		
 		// Default direction points from the touch to the soap's center, so a tap below pushes it
 		// up and a tap to the side pushes it away.
-		Vector2 forceDirection = gameObject.transform.position - Camera.main.ScreenToWorldPoint(e.Position);
+		Vector2 forceDirection = transform.position - Camera.main.ScreenToWorldPoint(e.Position);
 				
 		// Unless CenterForced is set, aim from a point 1.2 units above the center, which biases
 		// every tap upward even when touching the top half.

@@ -32,7 +32,6 @@ public class GameObject : Object {
 	public List<Component> components = new();
 	public bool activeSelf = true;
 	public GameObject(string name){ this.name = name; AddComponent<Transform>(); }
-	public GameObject gameObject => this;
 	public Transform transform => GetComponent<Transform>();
 	public T AddComponent<T>() where T : Component, new(){ T c = new T{ gameObject = this }; components.Add(c); return c; }
 	public void SetActive(bool value){ activeSelf = value; }
