@@ -199,7 +199,7 @@ public class SoapBubble : MonoBehaviour {
 			content = string.Format("Don't drop the soap,I got {0} hits in 'drop soap',how about you!",hit);
 			platform = 0;
 		}
-		PluginsHelper.GetPlugin().SocialShare(platform, content, socialUrl,"Please add your account to the device\'s settings first!","Setting","OK");		
+		PluginsHelper.GetPlugin().SocialShare(platform, content, socialUrl,"Please add your account to the device's settings first!","Setting","OK");		
 		PluginsHelper.GetPlugin().LogEvent("SocialShare","Score");
 	}
 
