@@ -64,7 +64,7 @@ public class SoapBubble : MonoBehaviour {
 	}
 
 	private void Update(){
-		HightLight.transform.eulerAngles = new Vector3(0,0,0);		
+		HightLight.transform.eulerAngles = Vector3.zero;		
 		if(Victim.transform.position.x < transform.position.x){
 			Victim.GetComponent<tk2dSprite>().FlipX = true;
 		}
@@ -93,7 +93,7 @@ public class SoapBubble : MonoBehaviour {
 		
 		// Zeroing velocity first makes each tap's result independent of how fast the soap was
 		// already falling.
-		rigidbody2D.velocity = new Vector2(0,0);
+		rigidbody2D.velocity = Vector2.zero;
 		
 		
 		// Default direction points from the touch to the soap's center, so a tap below pushes it

@@ -11,6 +11,7 @@ namespace UnityEngine;
 public struct Vector2 {
 	public float x, y;
 	public Vector2(float x, float y){ this.x = x; this.y = y; }
+	public static Vector2 zero => new(0, 0);
 	public static Vector2 up => new(0, 1);
 	public Vector2 normalized => this * (1 / MathF.Sqrt(x * x + y * y));
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
@@ -23,6 +24,7 @@ public struct Vector2 {
 public struct Vector3 {
 	public float x, y, z;
 	public Vector3(float x, float y, float z){ this.x = x; this.y = y; this.z = z; }
+	public static Vector3 zero => new(0, 0, 0);
 	public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
 }
 
